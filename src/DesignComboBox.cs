@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using EmbedUIResEditor.Classes;
-using EmbedUIResEditor.DebugOut;
 using EmbedUIResEditor.DesignElements;
 using EmbedUIResEditor.Properties;
 using System.Drawing.Design;

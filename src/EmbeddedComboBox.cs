@@ -30,11 +30,11 @@ namespace EmbedUIResEditor
         }
 
 
-        public override void UpdateDesignElement(DesignElements.DesignElement designElement)
+        public override void UpdateDesignElement(DesignElement designElement)
         {
             base.UpdateDesignElement(designElement);
             //Cast DesignElement to DesignComboBox type
-            DesignElements.DesignComboBox designComboBox = designElement as EmbedUIResEditor.DesignElements.DesignComboBox;
+            DesignComboBox designComboBox = designElement as EmbedUIResEditor.DesignComboBox;
             if (designComboBox != null)
             {
                 designComboBox.ComboBoxOptions = this.ComboBoxOptions;

@@ -193,6 +193,23 @@ namespace EmbedUIResEditor
 
 
         /// <summary>
+        /// Appends a new code line "Line0" to the StringBuilder variable "sb"
+        /// by adding number of tabs corresponding to indentation value followed
+        /// by the new line. Parameters Param0, Param1 and Param2 are used in string.Format method 
+        /// </summary>
+        /// <param name="sb">StringBuilder variable with the existing code</param>
+        /// <param name="Indentation">No. of tabs to be added before the code line</param>
+        /// <param name="Line0">New Line of code</param>
+        /// <param name="Param0">Parameter required for String.Format method</param>
+        /// <param name="Param1">Parameter required for String.Format method</param>
+        /// <param name="Param2">Parameter required for String.Format method</param>
+        public void AddCodeLine(StringBuilder sb, int Indentation, string Line0, object Param0, object Param1, object Param2)
+        {
+            AddCodeLine(sb, Indentation, String.Format(Line0, Param0, Param1, Param2));
+        }
+
+
+        /// <summary>
         /// Converts the color to RGB565 format which is used by the display controller
         /// </summary>
         /// <param name="InputColor">Color to be converted in System.Drawing.Color format</param>

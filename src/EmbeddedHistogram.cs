@@ -3,7 +3,6 @@ using System.Text;
 using System.Windows.Forms;
 using EmbedUIResEditor.Classes;
 using EmbedUIResEditor.DesignElements;
-using EmbedUIResEditor.FormElements;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 

@@ -773,7 +773,7 @@ namespace EmbedUIResEditor
         /// <param name="functionNote"></param>
         /// <param name="returnValueDescription"></param>
         /// <param name="args"></param>
-        public static void AddFunctionComment(StringBuilder sb, int Indentation, string functionBrief, string functionNote, string returnValueDescription, params string[] args)
+        public static void AddFunctionComment(StringBuilder sb, int Indentation, string functionBrief, string functionNote, string returnValueDescription = "", params string[] args)
         {
             // Parameters come in pairs of description and note, so an odd count is rejected before
             // anything is written.
@@ -1180,7 +1180,6 @@ namespace EmbedUIResEditor
         public void UpdateDesignProject(DesignProject designProject)
         {
             designProject.ProjectFile = this.ProjectFile;
-            designProject.HomeScreenName = this.HomeScreenName;
             List<EmbedUIResEditor.DesignElements.DesignScreen> ds = new List<EmbedUIResEditor.DesignElements.DesignScreen>();
             for (int i = 0; i < this.ScreenList.Count; i++)
             {
@@ -1195,6 +1194,8 @@ namespace EmbedUIResEditor
             {
                 this.ScreenList[i].UpdateDesignElement(ds[i]);
             }
+            // Set once the screens exist, since it looks the home screen up by name.
+            designProject.HomeScreenName = this.HomeScreenName;
         }
     }
     #endregion

@@ -201,7 +201,7 @@ namespace EmbedUIResEditor
                 for (int i = 0, n = this.ControlList.Length; i < n; i++)
                 {
                     EmbeddedElement collaboratorCont = this.ControlList[i];
-                    DesignControl newOne = MiscUtils.GetNewDesignControl(collaboratorCont);
+                    DesignControl newOne = (DesignControl)MiscUtils.GetNewDesignControl(collaboratorCont);
 
                     collaboratorCont.UpdateDesignElement(newOne);
 

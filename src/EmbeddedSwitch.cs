@@ -3,7 +3,6 @@ using System.Text;
 using System.Xml.Serialization;
 using EmbedUIResEditor.Classes;
 using EmbedUIResEditor.DesignElements;
-using EmbedUIResEditor.FormElements;
 
 namespace EmbedUIResEditor
 {

@@ -122,7 +122,7 @@ namespace EmbedUIResEditor.Classes
 
             // Horizontal text adds up the widths and takes the height of the first char; vertical
             // text adds up the heights and takes the width of the first char. For 8x12 glyphs,
-            // "AB" is 16x12 horizontally and 8x24 vertically.
+            // "AB" is 16x12 horizontally and 12x16 vertically, as a vertical glyph is turned.
             int StringImageHeight = 0;
             int StringImageWidth = 0;
 

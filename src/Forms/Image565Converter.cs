@@ -384,7 +384,7 @@ namespace EmbedUIResEditor.Forms
 			using (Stream outputStream = new MemoryStream())
 			{
 				// Save the image as a converted 565 bitmap and save to the supplied memory stream
-				convert565.Write565ImageDataLibEncode(outputStream, inputImage, 0);
+				convert565.Write565ImageDataManEncode(outputStream, inputImage);
 
 				// Convert to an Array
 				outputArray = new byte[outputStream.Length];
@@ -397,20 +397,8 @@ namespace EmbedUIResEditor.Forms
 
 		protected Image ConvertToBMP(Image inputImage)
 		{
-			Image outputImage = null;
-
-			// The 565 format holds 2 bytes per pixel, so a 128x128 image takes 32768 bytes of
-			// pixel data.
-			Bitmap bitmap = new Bitmap(inputImage.Width, inputImage.Height, PixelFormat.Format16bppRgb565);
-			// Copying the source DPI keeps DrawImage at a Point from rescaling. A 72 dpi source
-			// drawn onto a 96 dpi bitmap would otherwise not fill it exactly.
-			bitmap.SetResolution(inputImage.HorizontalResolution, inputImage.VerticalResolution);
-			Graphics gBitmap = Graphics.FromImage(bitmap);
-			gBitmap.DrawImage(inputImage, new Point(0, 0));
-
-			outputImage = bitmap;
-
-			return outputImage;
+			// The image as the board shows it: its 565 data read back into a 32-bit bitmap.
+			return new Image565().ArrayToImage(ConvertToArrayWithBMPHeader(inputImage));
 		}
 
 		protected bool SaveArray(byte[] dataBuffer)

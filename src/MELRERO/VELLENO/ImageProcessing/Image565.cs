@@ -48,7 +48,28 @@ namespace MELRERO.VELLENO.ImageProcessing
         /// <returns>Image Object loaded from the byte array</returns>
         public Image ArrayToImage(byte[] InputArray)
         {
-            return null;
+            // The header that WriteStdHeader writes: data offset at 10, width at 18, height at 22.
+            int dataOffset = BitConverter.ToInt32(InputArray, 10);
+            int width = BitConverter.ToInt32(InputArray, 18);
+            int height = BitConverter.ToInt32(InputArray, 22);
+
+            Bitmap image = new Bitmap(width, height, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+
+            for (int y = 0; y < height; y++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    // Rows are stored bottom-up, two bytes a pixel, low byte first.
+                    int pixel = BitConverter.ToUInt16(InputArray, dataOffset + ((height - 1 - y) * width + x) * 2);
+                    int red = (pixel >> 11) & 0x1F;
+                    int green = (pixel >> 5) & 0x3F;
+                    int blue = pixel & 0x1F;
+
+                    image.SetPixel(x, y, Color.FromArgb((red << 3) | (red >> 2), (green << 2) | (green >> 4), (blue << 3) | (blue >> 2)));
+                }
+            }
+
+            return image;
         }
 
         /// <summary>
@@ -75,7 +96,7 @@ namespace MELRERO.VELLENO.ImageProcessing
 
             WriteStdHeader(OutStream, InputImage, headerSize);
 
-            Write565ImageDataLibEncode(OutStream, InputImage, headerSize);
+            Write565ImageDataManEncode(OutStream, InputImage);
 
         }
 
@@ -328,7 +349,25 @@ namespace MELRERO.VELLENO.ImageProcessing
         /// <returns></returns>
         public bool Write565ImageDataManEncode(Stream OutStream, Image SourceImage)
         {
-            return false;
+            Bitmap source = new Bitmap(SourceImage);
+            BinaryWriter bw = new BinaryWriter(OutStream);
+
+            // Rows bottom-up, as the positive height in the header says, with no row padding, as
+            // WriteStdHeader counts the size. Each pixel is 5 bits red, 6 green and 5 blue, low
+            // byte first.
+            for (int y = source.Height - 1; y >= 0; y--)
+            {
+                for (int x = 0; x < source.Width; x++)
+                {
+                    Color pixel = source.GetPixel(x, y);
+                    bw.Write((UInt16)(((pixel.R & 0xF8) << 8) | ((pixel.G & 0xFC) << 3) | (pixel.B >> 3)));
+                }
+            }
+
+            bw.Flush();
+            source.Dispose();
+
+            return true;
         }
 
         /// <summary>

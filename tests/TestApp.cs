@@ -1,0 +1,57 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+// The design classes keep static lists, so the tests run one after the other.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EmbedUIResEditor.Tests
+{
+    /// <summary>
+    /// The program's main window, made once as Program.Main makes it, and temporary folders.
+    /// </summary>
+    static class TestApp
+    {
+        private static MainForm mainForm;
+
+        public static MainForm MainForm
+        {
+            get
+            {
+                if (mainForm == null)
+                {
+                    mainForm = new MainForm();
+                    mainForm.Show();
+                    Application.DoEvents();
+                }
+                return mainForm;
+            }
+        }
+
+        /// <summary>
+        /// The tool box's sample of a control type, which ToolBox.Control_MouseDown hands to a
+        /// screen when the user drags it.
+        /// </summary>
+        public static T Template<T>() where T : DesignElement
+        {
+            return MainForm != null ? ToolBox.GetInstance().Controls.OfType<T>().First() : null;
+        }
+
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "EmbedUIResEditorTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
+        /// <summary>
+        /// A project file in a folder named after the project, as New Project places it.
+        /// </summary>
+        public static string ProjectFile(string name)
+        {
+            return Path.Combine(NewFolder(), name, name + DesignProject.ProjectFileExtension);
+        }
+    }
+}
