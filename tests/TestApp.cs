@@ -2,10 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Xunit;
-
-// The design classes keep static lists, so the tests run one after the other.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace EmbedUIResEditor.Tests
 {
