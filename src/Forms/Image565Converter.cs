@@ -278,7 +278,6 @@ namespace EmbedUIResEditor.Forms
 			if (InstanceCounter == 0)
 			{
 				Instance = new Image565Converter();
-				Instance.Width = 170;
 				InstanceCounter++;
 			}
 			return Instance;
