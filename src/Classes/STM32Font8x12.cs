@@ -153,48 +153,12 @@ namespace EmbedUIResEditor.Classes
         #region Public Methods
 
         /// <summary>
-        /// Returns the glyph as bool[row, column]: 12 x 8 when horizontal, 8 x 12 when vertical.
-        /// LeftVertical turns it a quarter turn counter-clockwise (top on the left), RightVertical a
-        /// quarter turn clockwise. A code outside 32 to 126 gives a blank cell.
+        /// Returns the glyph as bool[row, column]: 12 x 8 when horizontal, 8 x 12 when vertical (see
+        /// FontDefinition.GetGlyph).
         /// </summary>
         public override bool[,] GetBitmap(int CharCode, LetterOrientations LetterOrientation)
         {
-            int width = FontSize.Width;
-            int height = FontSize.Height;
-            bool vertical = (LetterOrientation == LetterOrientations.LeftVertical) || (LetterOrientation == LetterOrientations.RightVertical);
-            bool[,] result = vertical ? new bool[width, height] : new bool[height, width];
-
-            int index = CharCode - StartASCIICode;
-            if ((index < 0) || (index >= CharCount))
-            {
-                return result;
-            }
-
-            for (int i = 0; i < height; i++)
-            {
-                UInt32 word = FontData[(index * height) + i];
-                for (int j = 0; j < width; j++)
-                {
-                    // Column j (0 = leftmost pixel) is bit (width - 1 - j) of the row word.
-                    bool bit = GetBit(word, width - 1 - j);
-                    if (LetterOrientation == LetterOrientations.LeftVertical)
-                    {
-                        // Quarter turn counter-clockwise: row i becomes column i, read bottom to top.
-                        result[width - 1 - j, i] = bit;
-                    }
-                    else if (LetterOrientation == LetterOrientations.RightVertical)
-                    {
-                        // Quarter turn clockwise: row i becomes column (height - 1 - i), read top to bottom.
-                        result[j, height - 1 - i] = bit;
-                    }
-                    else
-                    {
-                        result[i, j] = bit;
-                    }
-                }
-            }
-
-            return result;
+            return GetGlyph(CharCode, LetterOrientation);
         }
 
         #endregion
