@@ -87,6 +87,24 @@ namespace EmbedUIResEditor.Tests
         }
 
         [Fact]
+        public void PastedControlTakesTheCopiedPropertiesAtTheMenuPoint()
+        {
+            DesignScreen screen = new DesignScreen();
+            DesignSwitch copied = (DesignSwitch)screen.DropNewControl(TestApp.Template<DesignSwitch>(), new Point(1, 1), false);
+            copied.ElementText = "Light";
+            copied.DisabledStateText = "Dark";
+
+            DesignSwitch pasted = (DesignSwitch)screen.DropNewControl(copied, new Point(40, 50), true);
+
+            Assert.NotEqual(copied.ElementName, pasted.ElementName);
+            Assert.Equal("Light", pasted.ElementText);
+            Assert.Equal("Dark", pasted.DisabledStateText);
+            Assert.Equal(new Point(40, 50), pasted.ElementLocation);
+            Assert.False(copied.IsSelected);
+            screen.Dispose();
+        }
+
+        [Fact]
         public void RemovedScreenIsGoneAndTheFirstRemainingOneBecomesHome()
         {
             DesignProject project = new DesignProject(TestApp.ProjectFile("Removal"));

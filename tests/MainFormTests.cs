@@ -29,6 +29,7 @@ namespace EmbedUIResEditor.Tests
             form.CloseProject();
             DesignScreen.ScreenSize = new Size(1, 1);
             Assert.Empty(DesignScreen.ScreenList);
+            Assert.Empty(form.DockPanel.Documents);
             Assert.True(form.OpenProject(file));
 
             Assert.Equal(names, DesignScreen.ScreenList.Select(s => s.ElementName).ToArray());
@@ -87,6 +88,46 @@ namespace EmbedUIResEditor.Tests
 
             Assert.Equal(new[] { "pictures.h", "uiappuser.h", "uiframework.h" }, Directory.GetFiles(include).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Equal(new[] { "pictures.c", "uiappuser.c", "uiframework.c" }, Directory.GetFiles(source).Select(Path.GetFileName).OrderBy(f => f));
+            form.CloseProject();
+        }
+
+        [Fact]
+        public void FailedOpenKeepsTheOpenProjectAndBuildWithoutItsFolderFails()
+        {
+            MainForm form = TestApp.MainForm;
+            string file = TestApp.ProjectFile("Kept");
+            form.NewProject(file, new Size(320, 240));
+            DesignScreen home = DesignScreen.HomeScreen;
+
+            // A project whose screen file is missing does not load.
+            string broken = TestApp.ProjectFile("Broken");
+            Directory.CreateDirectory(Path.GetDirectoryName(broken));
+            File.Copy(file, broken);
+            Assert.False(form.OpenProject(broken));
+            Assert.Same(home, DesignScreen.HomeScreen);
+            Assert.Equal("Kept", form.Project.ProjectName);
+
+            Directory.Delete(form.Project.ProjectFolder, true);
+            Assert.False(form.BuildProject());
+            Assert.Equal("Directory not found !", form.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+            form.CloseProject();
+        }
+
+        [Fact]
+        public void RenamedScreenKeepsTheNameRulesAndItsTabFollows()
+        {
+            MainForm form = TestApp.MainForm;
+            form.NewProject(TestApp.ProjectFile("Names"), new Size(320, 240));
+            DesignScreen home = DesignScreen.HomeScreen;
+            DesignScreen other = form.AddScreen();
+
+            Assert.False(home.Rename(other.ElementName));
+            Assert.False(home.Rename("Two words"));
+            Assert.False(home.Rename("1st"));
+            Assert.True(home.Rename("Main"));
+
+            Assert.Equal("Main", home.FindForm().Text);
+            Assert.Same(home, DesignElement.GetElementByName("Main"));
             form.CloseProject();
         }
 
