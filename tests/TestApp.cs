@@ -32,7 +32,9 @@ namespace EmbedUIResEditor.Tests
         /// </summary>
         public static T Template<T>() where T : DesignElement
         {
-            return MainForm != null ? ToolBox.GetInstance().Controls.OfType<T>().First() : null;
+            // The main window docks the tool box when it loads.
+            MainForm form = MainForm;
+            return ToolBox.GetInstance().Controls.OfType<T>().First();
         }
 
         public static string NewFolder()
