@@ -1,16 +1,20 @@
 using System;
 using System.Windows.Forms;
+using EmbedUIResEditor.TestCases;
 
 namespace EmbedUIResEditor
 {
     static class Program
     {
         [STAThread]
-        static void Main()
+        static void Main(string[] args)
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new MainForm());
+            if (args.Length == 1 && args[0] == "StartTest")
+                Application.Run(new StartTest());
+            else
+                Application.Run(new MainForm());
         }
     }
 }
