@@ -66,26 +66,19 @@ namespace EmbedUIResEditor
             {
                 DesignOptionButton MyElement = designElement as DesignOptionButton;
 
-                // The setter adjusts the counts here, but the rebuild below replaces the whole
-                // dictionary.
+                // The setter adjusts the counts of the buttons' groups here.
                 MyElement.OptionButtonGroup = this.OptionButtonGroup;
 
                 // If no group list was loaded, the dictionary keeps its current contents.
                 if ((DesignOptionButton.GroupDictionary != null) && (EmbeddedOptionButton.GroupList != null))
                 {
-                    // Rebuilds from the saved names alone. Each name gets count 1, or more if it
-                    // is listed twice, whatever number of buttons uses it.
-                    DesignOptionButton.GroupDictionary.Clear();
-
+                    // Keeps the counts the buttons made and adds each saved name that no button
+                    // holds with count 1, so it is still offered as a group.
                     for (int i = 0; i < EmbeddedOptionButton.GroupList.Length; i++)
                     {
                         string CurItem = EmbeddedOptionButton.GroupList[i];
 
-                        if (DesignOptionButton.GroupDictionary.ContainsKey(CurItem))
-                        {
-                            DesignOptionButton.GroupDictionary[CurItem]++;
-                        }
-                        else
+                        if (!DesignOptionButton.GroupDictionary.ContainsKey(CurItem))
                         {
                             DesignOptionButton.GroupDictionary.Add(CurItem, 1);
                         }

@@ -44,6 +44,31 @@ namespace EmbedUIResEditor.Tests
         }
 
         [Fact]
+        public void OpenedOptionButtonsOfOneGroupCloseAndDeleteWithoutLosingTheirGroup()
+        {
+            MainForm form = TestApp.MainForm;
+            string file = TestApp.ProjectFile("Options");
+            form.NewProject(file, new Size(320, 240));
+            DesignScreen.HomeScreen.DropNewControl(TestApp.Template<DesignOptionButton>(), new Point(10, 10), false);
+            DesignScreen.HomeScreen.DropNewControl(TestApp.Template<DesignOptionButton>(), new Point(10, 40), false);
+            Assert.True(form.SaveProject());
+
+            Assert.True(form.OpenProject(file));
+            form.CloseProject();
+            Assert.Empty(DesignScreen.ScreenList);
+
+            Assert.True(form.OpenProject(file));
+            DesignScreen home = DesignScreen.HomeScreen;
+            foreach (DesignOptionButton button in home.Controls.OfType<DesignOptionButton>().ToArray())
+            {
+                home.Controls.Remove(button);
+                button.Dispose();
+            }
+            Assert.Empty(home.Controls);
+            form.CloseProject();
+        }
+
+        [Fact]
         public void BuildWritesTheSixFilesAndCopiesThemToTheBuildSettingsFolders()
         {
             MainForm form = TestApp.MainForm;
