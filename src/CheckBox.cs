@@ -49,7 +49,10 @@ namespace EmbedUIResEditor
         public void StringUpdate()
         {
             // The text bitmap is built once per text change and cached, so painting never
-            // re-renders the string; OnPaint needs it to exist already.
+            // re-renders the string; OnPaint needs it to exist already. The previous one is
+            // released.
+            if (image != null)
+                image.Dispose();
             image = STM32Fonts.GetStringImage(ElementText, Color.Black,
                             System.Drawing.Color.Transparent, STM32FontSizes.FONT_SMALL, FontOrientations.GL_HORIZONTAL);
         }
@@ -86,9 +89,8 @@ namespace EmbedUIResEditor
             e.Graphics.DrawImage(Resources.CheckBox2, rec);
 
             TextX += Resources.CheckBox2.Width;
-            // The text row is centred using DrawFont's measured height, not the height of the text
-            // bitmap.
-            TextY = (this.Size.Height - (int)e.Graphics.MeasureString(ElementText, this.DrawFont).Height) / 2;
+            // The text row is centred using the height of the device-font text bitmap.
+            TextY = (this.Size.Height - image.Height) / 2;
 
             // The +1 is the same gap counted in the content width above.
             Point point = new Point(TextX+1, TextY);

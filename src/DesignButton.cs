@@ -97,7 +97,7 @@ namespace EmbedUIResEditor
             Image centralImage = Properties.Resources.BtnNormalCentral;
             Image rightImage = Properties.Resources.BtnNormalRight;
 
-            int centralNumbers = (int)(((image.Width + 1) / centralImage.Width) + 0.5);
+            int centralNumbers = (int)System.Math.Ceiling((image.Width + 1) / (double)centralImage.Width);
 
             int width = leftImage.Width + rightImage.Width + centralNumbers * centralImage.Width;
             int height = rightImage.Height;

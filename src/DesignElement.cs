@@ -16,8 +16,8 @@ namespace EmbedUIResEditor
         /// </summary>
         protected static List<string> NameList = new List<string>();
         /// <summary>
-        /// Holds a reference to every element ever constructed, so the finalizer below does not run
-        /// while an element is still in this list.
+        /// Holds a reference to every element constructed and not yet disposed, so the finalizer
+        /// below does not run while an element is still in this list.
         /// </summary>
         protected static List<DesignElement> ElementList = new List<DesignElement>();
 
@@ -71,6 +71,20 @@ namespace EmbedUIResEditor
         {
             NameList.Remove(ElementName);
             ElementList.Remove(this);
+        }
+
+        /// <summary>
+        /// A disposed element, such as a deleted control, leaves the registry as the finalizer
+        /// would, since disposing suppresses the finalizer: its name is free again.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                NameList.Remove(ElementName);
+                ElementList.Remove(this);
+            }
+            base.Dispose(disposing);
         }
 
 
@@ -169,7 +183,9 @@ namespace EmbedUIResEditor
             get { return _ElementText; }
             set
             {
-                if (!String.IsNullOrEmpty(value))
+                // Text of only spaces is ignored like empty text, since every control draws its
+                // text image and an empty text has none.
+                if (!String.IsNullOrWhiteSpace(value))
                 {
                     string oldText = _ElementText;
 

@@ -219,8 +219,8 @@ namespace EmbedUIResEditor
         // Creates a string bitmap
         public void StringUpdate()
         {
-            // Transparent background lets only the text pixels cover the control. An empty
-            // ElementText leaves image null, while OnPaint reads image.Width.
+            // Transparent background lets only the text pixels cover the control. ElementText is
+            // never empty, so image is never null when OnPaint reads image.Width.
             this.image = STM32Fonts.GetStringImage(this.ElementText, Color.Black, Color.Transparent, STM32FontSizes.FONT_SMALL, FontOrientations.GL_HORIZONTAL);
         }
 
@@ -272,7 +272,7 @@ namespace EmbedUIResEditor
 
             #region Draw string image
 
-            HStartOffset += Resources.CheckBox2.Width;
+            HStartOffset += Resources.rButtonEn.Width;
 
             // Calculate virtical offset to center the string - height is specific to font used
             VStartOffset = (this.Size.Height - image.Height) / 2;

@@ -130,7 +130,8 @@ namespace EmbedUIResEditor
         /// </summary>
         public override Image GetGraphics()
         {
-            // Returns the cached image; it can be stale until a handle exists and an update runs.
+            // Returns the cached image; it can be stale until a handle exists and an update runs,
+            // and the next rebuild releases it.
             return SliderImage;
         }
         /// <summary>
@@ -168,6 +169,9 @@ namespace EmbedUIResEditor
         /// </summary>
         private void UpdateStringImage()
         {
+            // The previous string image is released before it is replaced.
+            if (StringImage != null)
+                StringImage.Dispose();
             StringImage = STM32Fonts.GetStringImage(
                 ElementText,
                 DefaultForeColor,
@@ -246,7 +250,9 @@ namespace EmbedUIResEditor
 
             // The Graphics is disposed here; the bitmap stays alive as the cached image.
             drawer.Dispose();
-            // Store the resulting image as the slider's image.
+            // Store the resulting image as the slider's image, releasing the one it replaces.
+            if (SliderImage != null)
+                SliderImage.Dispose();
             SliderImage = temp;
             // Forces a repaint so OnPaint draws the new image.
             this.Invalidate();

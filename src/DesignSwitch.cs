@@ -112,10 +112,9 @@ namespace EmbedUIResEditor
 
             Image centralImage = Properties.Resources.SwitchNormalCentral;
 
-            // Number of centre pieces covering the text width. Integer division happens before the
-            // + 0.5, so the value is effectively rounded down; e.g. text 41 wide with 10-pixel
-            // pieces gives 4.
-            int centralNumbers = (int)(((image.Width + 1) / centralImage.Width) + 0.5);
+            // Number of centre pieces covering the text width, rounded up so the body is never
+            // narrower than the text; e.g. text 41 wide with 10-pixel pieces gives 5.
+            int centralNumbers = (int)System.Math.Ceiling((image.Width + 1) / (double)centralImage.Width);
 
             int width = Properties.Resources.SwitchNormalLeft.Width + Properties.Resources.SwitchNormalRight.Width + centralNumbers*Properties.Resources.SwitchNormalCentral.Width;
             int height = Properties.Resources.SwitchNormalRight.Height;
@@ -159,6 +158,7 @@ namespace EmbedUIResEditor
 
             Point drawPoint = new Point(x + 1, y);
             e.Graphics.DrawImage(image, drawPoint);
+            sb.Dispose();
 
             PostPaint(e);
 

@@ -232,12 +232,11 @@ namespace EmbedUIResEditor
                         //Confirm no white spaces
                         string[] possibles = e.Label.Split(' ', '\t', '\n');
 
-                        // Only the text before the first space, tab or newline becomes the new
-                        // name. A label that starts with one of these gives an empty first part
-                        // and is rejected.
+                        // A label with a space, tab or newline in it is rejected, so the old
+                        // label comes back.
                         string newName = possibles[0];
 
-                        if (!string.IsNullOrEmpty(newName) && screen.Rename(newName) == true)
+                        if (possibles.Length == 1 && !string.IsNullOrEmpty(newName) && screen.Rename(newName) == true)
                         {
                             screen.ElementText = newName;
                             // Keeps the node's Name equal to the screen's new name so later

@@ -87,6 +87,20 @@ namespace EmbedUIResEditor.Tests
         }
 
         [Fact]
+        public void TextOfOnlySpacesIsIgnoredSoTheOptionButtonStillPaints()
+        {
+            DesignScreen screen = new DesignScreen();
+            DesignOptionButton button = (DesignOptionButton)screen.DropNewControl(TestApp.Template<DesignOptionButton>(), new Point(1, 1), false);
+            string text = button.ElementText;
+
+            button.ElementText = "  ";
+
+            Assert.Equal(text, button.ElementText);
+            button.GetGraphics().Dispose();
+            screen.Dispose();
+        }
+
+        [Fact]
         public void PastedControlTakesTheCopiedPropertiesAtTheMenuPoint()
         {
             DesignScreen screen = new DesignScreen();

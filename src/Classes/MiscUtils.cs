@@ -361,10 +361,12 @@ namespace EmbedUIResEditor.Classes
             foreach (System.ComponentModel.PropertyDescriptor item in Prop)
             {
                 // Gets the BrowsableAttribute instance that TypeDescriptor caches, so a change
-                // made to it is seen by later property grid queries.
+                // made to it is seen by later property grid queries. A property with no marking of
+                // its own gets the shared BrowsableAttribute.Default, which is left alone, as
+                // changing it would hide unmarked properties of every type.
                 System.ComponentModel.BrowsableAttribute AttBrowsable = (System.ComponentModel.BrowsableAttribute)item.Attributes[typeof(System.ComponentModel.BrowsableAttribute)];
                 ScreenEditableAttribute AttScreenEdtiable = (ScreenEditableAttribute)item.Attributes[typeof(ScreenEditableAttribute)];
-                if (AttBrowsable != null)
+                if (AttBrowsable != null && !ReferenceEquals(AttBrowsable, System.ComponentModel.BrowsableAttribute.Default))
                 {
                     // Writes the private "browsable" field through reflection, because the
                     // attribute has no public setter.

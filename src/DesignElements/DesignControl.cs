@@ -69,6 +69,20 @@ namespace EmbedUIResEditor.DesignElements
 
 
 
+        /// <summary>
+        /// Releases the pens and the font along with the control.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                OutlinePen.Dispose();
+                SelectedOutlinePen.Dispose();
+                DrawFont.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -113,6 +127,8 @@ namespace EmbedUIResEditor.DesignElements
                 // there.
                 p = new Point(r.Right - l.Width, ClientRectangle.Top);
                 e.Graphics.DrawImage(l, p);
+                // Each read of the resource makes a new bitmap, so this one is released here.
+                l.Dispose();
             }
 
         }

@@ -137,6 +137,7 @@ namespace EmbedUIResEditor.DesignElements
         /// </summary>
         protected override void OnLocationChanged(EventArgs e)
         {
+            base.OnLocationChanged(e);
             if (this.Parent is DesignScreen)
             {
                 DesignScreen ds = (DesignScreen)this.Parent;
