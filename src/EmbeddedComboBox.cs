@@ -86,11 +86,10 @@ namespace EmbedUIResEditor
             {
                 for (int i = 0; i < this.ComboBoxOptions.Length; i++)
                 {
-                    // The name is built from the untrimmed option text. If an option has leading
-                    // or trailing spaces, it will not match the trimmed name referenced in
+                    // The name is built from the trimmed option text, as referenced in
                     // GenerateControlDefinitions.
                     string cb_SelectedHandler = string.Format("{0}_{1}_{2}_Selected", this.Parent.Name,
-                                this.Name,this.ComboBoxOptions[i]);
+                                this.Name,this.ComboBoxOptions[i].Trim());
                     string explanation = string.Format("This function gets called when user selects option {0}",
                         this.ComboBoxOptions[i]);
 
@@ -115,7 +114,7 @@ namespace EmbedUIResEditor
                 for (int i = 0; i < this.ComboBoxOptions.Length; i++)
                 {
                     string cb_SelectedHandler = string.Format("{0}_{1}_{2}_Selected", this.Parent.Name,
-                           this.Name, this.ComboBoxOptions[i]);
+                           this.Name, this.ComboBoxOptions[i].Trim());
                     string explanation = string.Format("This function gets called when user selects option {0}",
                         this.ComboBoxOptions[i]);
 

@@ -297,9 +297,8 @@ namespace EmbedUIResEditor
             // not taken from the design.
             AddCodeLine(sb, 1, "uint16_t DataPointsCount2=24;");
             AddCodeLine(sb, 1, "const uint16_t data_points2[] = {300, 700, 320, 650, 288, 622, 167, 512, 218, 932, 314, 804, 199, 787, 299, 923, 388, 917, 201, 753, 277, 912, 326, 799};");
-            // Name and the legends are pasted into C source as they are, so a quote in a legend
-            // breaks the generated string literal.
-            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* " + Name + "= NewGraphChart(" + GetNextControlID() + ",\"" + LegendX + "\",\"" + LegendY + "\",(int16_t *)data_points2, DataPointsCount2, GL_TRUE);");
+            // The legends go into C string literals with backslashes and quotes escaped.
+            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* " + Name + "= NewGraphChart(" + GetNextControlID() + ",\"" + LegendX.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"" + LegendY.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",(int16_t *)data_points2, DataPointsCount2, GL_TRUE);");
 
             return sb.ToString();
         }

@@ -78,12 +78,12 @@ namespace EmbedUIResEditor
 
             // The count and the array are emitted before NewHistogram because that call refers to
             // both by name. The values are fixed sample data, not taken from any property.
-            AddCodeLine(sb, 1, "uint16_t DataPointsCount=24;");
+            AddCodeLine(sb, 1, "uint16_t DataPointsCount=25;");
             AddCodeLine(sb, 1, "const uint16_t data_points[] = {300, 355, 323, 700, 650, 458, 622, 555, 412, 538, 712, 804, 932, 614, 278, 199, 387, 399, 423, 888, 917, 601, 753, 377, 112};");
-            // The legend strings go between C double quotes exactly as entered. The control ID
-            // comes from GetNextControlID at generation time.
+            // The legend strings go between C double quotes, with backslashes and quotes escaped.
+            // The control ID comes from GetNextControlID at generation time.
             AddCodeLine(sb, 1, string.Format(@"GL_PageControls_TypeDef* {0}= NewHistogram({1},""{2}"",""{3}"",(int16_t *)data_points, DataPointsCount);",
-                Name, GetNextControlID(), LegendX, LegendY));
+                Name, GetNextControlID(), LegendX.Replace("\\", "\\\\").Replace("\"", "\\\""), LegendY.Replace("\\", "\\\\").Replace("\"", "\\\"")));
 
             return sb.ToString();
         }

@@ -101,23 +101,20 @@ namespace EmbedUIResEditor
 
                 if (lBinaryData != null)
                 {
-                    // The stream is disposed as soon as FromStream returns, even though GDI+
-                    // images made from a stream generally need that stream to stay open.
-                    using (MemoryStream memimg = new MemoryStream(lBinaryData))
+                    // The stream is left open, as a GDI+ image made from a stream needs it for
+                    // the image's whole life.
+                    MemoryStream memimg = new MemoryStream(lBinaryData);
+                    try
                     {
-                        try
-                        {
-                            IconImage = Image.FromStream(memimg);
-                            converted = true;
-                        }
-                        catch (Exception)
-                        {
-                        }
+                        IconImage = Image.FromStream(memimg);
+                        converted = true;
+                    }
+                    catch (Exception)
+                    {
                     }
                 }
-                // An empty string also lands here, so an icon saved without an image brings up the
-                // corrupt-data message when the project is loaded.
-                if (!converted)
+                // An empty string is an icon saved without an image, which is not an error.
+                if (!converted && !string.IsNullOrEmpty(value))
                 {
                     MessageBox.Show("Image data in corrupt", "Project Load Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

@@ -62,12 +62,13 @@ namespace EmbedUIResEditor
             {
                 try
                 {
-                    // An unparsable orientation is ignored silently, and the previous orientation
-                    // is kept.
+                    // An unparsable orientation is reported, as a bad colour is, and the previous
+                    // orientation is kept.
                     _FontOrientation = (FontOrientations)Enum.Parse(typeof(FontOrientations), value);
                 }
                 catch
                 {
+                    MessageBox.Show("error interpreting orientation");
                 }
             }
         }

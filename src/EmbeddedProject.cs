@@ -231,13 +231,12 @@ namespace EmbedUIResEditor
                     }
                 }
             }
-            // Finding no home screen is not an exception; the message box is shown and an empty
-            // string is returned, so uiframework.c lacks Show_HomeScreen while uiframework.h still
-            // declares it.
+            // Finding no home screen shows the message box and aborts the generation by
+            // throwing, so Build reports the failure instead of success.
             if (FirstScreenForShow == null)
             {
                 MessageBox.Show("Home Screen Not Found, Code Generation Aborted","Fatal Error",MessageBoxButtons.OK,MessageBoxIcon.Hand);
-                return "";
+                throw new InvalidOperationException("Home Screen Not Found");
             }
 
             StringBuilder sb = new StringBuilder();
@@ -806,9 +805,8 @@ namespace EmbedUIResEditor
                     paramterdescription = args[i]; i++;
                     parameterNote = args[i]; i++;
                 }
-                // A parameter whose note is empty is written as "None" in place of its
-                // description.
-                if (string.IsNullOrEmpty(parameterNote))
+                // A parameter whose description is empty is written as "None".
+                if (string.IsNullOrEmpty(paramterdescription))
                 {
                     paramterdescription = "None";
                 }
@@ -987,24 +985,23 @@ namespace EmbedUIResEditor
 
             try
             {
-                // All six files are opened, and so truncated, before any text is generated; if
-                // generation throws, the output folder is left with empty or partial files.
-                headerFW = new StreamWriter(Path.Combine(this.OutputFolder, "uiframework.h"));
-                sourceFW = new StreamWriter(Path.Combine(this.OutputFolder, "uiframework.c"));
-                headerAPP = new StreamWriter(Path.Combine(this.OutputFolder, "uiappuser.h"));
-                sourceAPP = new StreamWriter(Path.Combine(this.OutputFolder, "uiappuser.c"));
-                pictureCFD = new StreamWriter(Path.Combine(this.OutputFolder, "pictures.c"));
-                pictureHFD = new StreamWriter(Path.Combine(this.OutputFolder, "pictures.h"));
-
                 // Generation order counts only where shared state changes: a missing home screen
-                // makes CreateShowHomeScreen show a message and return an empty routine, but the
-                // build still reports success.
+                // makes CreateShowHomeScreen show a message and throw, so the build fails.
                 string fwHeader = GenerateUIFRAMEWORK_H();
                 string fwCode = GenerateUIFRAMEWORK_C();
                 string appHeader = GenerateUIAPPUSER_H();
                 string appCode = GenerateUIAPPUSER_C();
                 string pictureCode = GeneratePICTURES_C();
                 string pictureHeader = GeneratePICTURES_H();
+
+                // The six files are opened, and so truncated, only once all text is generated, so
+                // an aborted generation leaves the previous output as it was.
+                headerFW = new StreamWriter(Path.Combine(this.OutputFolder, "uiframework.h"));
+                sourceFW = new StreamWriter(Path.Combine(this.OutputFolder, "uiframework.c"));
+                headerAPP = new StreamWriter(Path.Combine(this.OutputFolder, "uiappuser.h"));
+                sourceAPP = new StreamWriter(Path.Combine(this.OutputFolder, "uiappuser.c"));
+                pictureCFD = new StreamWriter(Path.Combine(this.OutputFolder, "pictures.c"));
+                pictureHFD = new StreamWriter(Path.Combine(this.OutputFolder, "pictures.h"));
 
                 headerFW.WriteLine(fwHeader);
                 sourceFW.WriteLine(fwCode);

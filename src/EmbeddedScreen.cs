@@ -150,10 +150,17 @@ namespace EmbedUIResEditor
         {
 
             XmlSerializer s = new XmlSerializer(typeof(EmbeddedScreen));
-            // StreamWriter creates the file or overwrites an existing one.
+            // StreamWriter creates the file or overwrites an existing one; it is closed even when
+            // serializing throws.
             TextWriter w = new StreamWriter(filename);
-            s.Serialize(w, this);
-            w.Close();
+            try
+            {
+                s.Serialize(w, this);
+            }
+            finally
+            {
+                w.Close();
+            }
         }
         public static  EmbeddedScreen  DeSerialize(string filename)
         {

@@ -26,6 +26,17 @@ namespace EmbedUIResEditor.Tests
         }
 
         [Fact]
+        public void ComboBoxOptionHandlersAreDeclaredDefinedAndReferencedUnderOneName()
+        {
+            EmbeddedScreen screen = new EmbeddedScreen { Name = "Main" };
+            EmbeddedComboBox combo = new EmbeddedComboBox { Name = "Colours", ComboBoxOptions = new[] { " Red " }, Parent = screen };
+
+            Assert.Contains(",Main_Colours_Red_Selected);", combo.GenerateControlDefinitions());
+            Assert.Contains("void Main_Colours_Red_Selected()", combo.GenerateHandlerDefinitions());
+            Assert.Contains("void Main_Colours_Red_Selected(void);", combo.GenerateHandlerDeclarations());
+        }
+
+        [Fact]
         public void FunctionCommentTakesParametersInPairs()
         {
             StringBuilder sb = new StringBuilder();

@@ -132,6 +132,14 @@ namespace EmbedUIResEditor.Tests
             Assert.Same(home, DesignScreen.HomeScreen);
             Assert.Equal("Kept", form.Project.ProjectName);
 
+            // Without a home screen the build stops after its message and leaves the last output.
+            Assert.True(form.BuildProject());
+            form.Project.RemoveScreen(home.ElementName);
+            TestApp.CloseNextMessageBox();
+            Assert.False(form.BuildProject());
+            Assert.Equal("Error in building project", form.Controls.OfType<StatusStrip>().Single().Items[0].Text);
+            Assert.Contains("void Show_HomeScreen()", File.ReadAllText(Path.Combine(form.Project.OutputFolder, "uiframework.c")));
+
             Directory.Delete(form.Project.ProjectFolder, true);
             Assert.False(form.BuildProject());
             Assert.Equal("Directory not found !", form.Controls.OfType<StatusStrip>().Single().Items[0].Text);

@@ -37,6 +37,23 @@ namespace EmbedUIResEditor.Tests
             return ToolBox.GetInstance().Controls.OfType<T>().First();
         }
 
+        /// <summary>
+        /// Closes the next message box, which under Xvfb would wait for a click that never comes.
+        /// </summary>
+        public static void CloseNextMessageBox()
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
+                {
+                    timer.Dispose();
+                    box.Close();
+                }
+            };
+            timer.Start();
+        }
+
         public static string NewFolder()
         {
             string folder = Path.Combine(Path.GetTempPath(), "EmbedUIResEditorTests", Guid.NewGuid().ToString("N"));
