@@ -29,16 +29,18 @@ namespace EmbedUIResEditor.Tests
                 bytes = stream.ToArray();
             }
 
-            Assert.Equal(54 + 12, bytes.Length);
-            Assert.Equal(54 + 12, BitConverter.ToInt32(bytes, 2));
-            Assert.Equal(54, BitConverter.ToInt32(bytes, 10));
+            Assert.Equal(66 + 12, bytes.Length);
+            Assert.Equal(66 + 12, BitConverter.ToInt32(bytes, 2));
+            Assert.Equal(66, BitConverter.ToInt32(bytes, 10));
             Assert.Equal(3, BitConverter.ToInt32(bytes, 18));
             Assert.Equal(2, BitConverter.ToInt32(bytes, 22));
+            // The RGB565 masks follow the 54 header bytes.
+            Assert.Equal(new uint[] { 0xF800, 0x07E0, 0x001F }, new[] { 54, 58, 62 }.Select(i => BitConverter.ToUInt32(bytes, i)));
             // The bottom row comes first, low byte first.
             Assert.Equal(new ushort[] { 0xFFFF, 0x0000, 0x0821, 0xF800, 0x07E0, 0x001F },
-                new[] { 54, 56, 58, 60, 62, 64 }.Select(i => BitConverter.ToUInt16(bytes, i)));
-            Assert.Equal(0x00, bytes[60]);
-            Assert.Equal(0xF8, bytes[61]);
+                new[] { 66, 68, 70, 72, 74, 76 }.Select(i => BitConverter.ToUInt16(bytes, i)));
+            Assert.Equal(0x00, bytes[72]);
+            Assert.Equal(0xF8, bytes[73]);
 
             Bitmap back = (Bitmap)new Image565().ArrayToImage(bytes);
             Assert.Equal(new Size(3, 2), back.Size);
@@ -46,6 +48,23 @@ namespace EmbedUIResEditor.Tests
             Assert.Equal(Color.Blue.ToArgb(), back.GetPixel(2, 0).ToArgb());
             Assert.Equal(Color.White.ToArgb(), back.GetPixel(0, 1).ToArgb());
             Assert.Equal(Color.FromArgb(8, 4, 8).ToArgb(), back.GetPixel(2, 1).ToArgb());
+
+            // The C array text reads back to the same bytes.
+            ArrayText<byte> text = new ArrayText<byte>();
+            Assert.Equal(bytes, text.StringToArray(text.ArrayToString(bytes)));
+
+            // A BMP reader takes the colours from the masks.
+            Bitmap pair = new Bitmap(2, 1);
+            pair.SetPixel(0, 0, Color.Red);
+            pair.SetPixel(1, 0, Color.Blue);
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new Image565().ConvertTo565(stream, pair);
+                stream.Position = 0;
+                Bitmap read = new Bitmap(stream);
+                Assert.Equal(Color.Red.ToArgb(), read.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Blue.ToArgb(), read.GetPixel(1, 0).ToArgb());
+            }
         }
 
         [Fact]
@@ -60,10 +79,10 @@ namespace EmbedUIResEditor.Tests
 
             string header = File.ReadAllText(Path.Combine(form.Project.OutputFolder, "pictures.h"));
             string source = File.ReadAllText(Path.Combine(form.Project.OutputFolder, "pictures.c"));
-            string count = (54 + 5 * 3 * 2).ToString();
+            string count = (66 + 5 * 3 * 2).ToString();
             Assert.Contains("extern const unsigned char " + icon.ElementName + "_Image[" + count + "];", header);
             Assert.Contains("const unsigned char " + icon.ElementName + "_Image[" + count + "]=", source);
-            Assert.Equal(54 + 5 * 3 * 2, Regex.Matches(source, "0x[0-9a-f]{2}").Count);
+            Assert.Equal(66 + 5 * 3 * 2, Regex.Matches(source, "0x[0-9a-f]{2}").Count);
             form.CloseProject();
         }
     }

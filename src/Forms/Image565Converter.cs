@@ -478,6 +478,7 @@ namespace EmbedUIResEditor.Forms
 					var eps = new EncoderParameters();
 					eps.Param[0] = ep;
 					image.Save(saveFile.FileName, ici, eps);
+					success = true;
 
 					// Report saved filesize
 					try {
@@ -539,7 +540,10 @@ namespace EmbedUIResEditor.Forms
 				else
 				{
 					var convertedImage = ConvertToBMP(fileImage);
-					// The preview shows the loaded image object itself, not a copy.
+					// The previous preview images are released, which also frees the previous
+					// file. The preview shows the loaded image object itself, not a copy.
+					if (pbImageOriginal.Image != null) pbImageOriginal.Image.Dispose();
+					if (pbImageConverted.Image != null) pbImageConverted.Image.Dispose();
 					pbImageOriginal.Image = fileImage;
 					pbImageConverted.Image = convertedImage;
 					lStatus.Text = "Image Loaded";
@@ -559,7 +563,8 @@ namespace EmbedUIResEditor.Forms
 			// If convert and save
 			if (rbOutputBMPFile.Checked)
 			{
-				SaveImage(ConvertToBMP(fileImage));
+				using (var convertedImage = ConvertToBMP(fileImage))
+					SaveImage(convertedImage);
 			}
 
 			// if convert to array

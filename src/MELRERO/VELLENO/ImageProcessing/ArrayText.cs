@@ -36,9 +36,11 @@ namespace MELRERO.VELLENO.ImageProcessing
                 }
                 sb.AppendFormat("0x{0:x2},", Array[i]);
             }
-            // The last value is written apart so it gets no trailing comma. An empty array throws
-            // here because the index is -1.
-            sb.AppendFormat("0x{0:x2}", Array[length - 1]).AppendLine().Append(tab).Append("};");
+            // The last value is written apart so it gets no trailing comma. An empty array has
+            // none and gives an empty initializer.
+            if (length > 0)
+                sb.AppendFormat("0x{0:x2}", Array[length - 1]);
+            sb.AppendLine().Append(tab).Append("};");
 
             return sb.ToString();
         }
@@ -62,9 +64,12 @@ namespace MELRERO.VELLENO.ImageProcessing
 
                 for (int i = 0; i < astrTemp.Length; i++)
                 {
-                    // Only plain decimal tokens parse. Tokens such as "0x1f" or blank pieces are
-                    // skipped without error, so text from ArrayToString does not read back.
-                    if (int.TryParse(astrTemp[i], out iTemp))
+                    // Decimal tokens and hex tokens such as "0x1f", as ArrayToString writes them,
+                    // parse; blank pieces are skipped.
+                    string token = astrTemp[i].Trim();
+                    if (token.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
+                        ? int.TryParse(token.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out iTemp)
+                        : int.TryParse(token, out iTemp))
                     {
                         intArray.Add((T)Convert.ChangeType(iTemp, typeof(T)));
                     }

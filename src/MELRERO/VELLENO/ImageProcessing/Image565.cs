@@ -19,7 +19,7 @@ namespace MELRERO.VELLENO.ImageProcessing
 
         //This is to be used to calculate the reguired offset in the BMP File to write actual Image Data. 
         //Different BMP format has different headers.
-        public int HeaderSize = 54;
+        public int HeaderSize = 66;
 
 
         #endregion DataMembers
@@ -90,9 +90,9 @@ namespace MELRERO.VELLENO.ImageProcessing
         /// <param name="InputImage">Image to be converted into 565 bitmap format</param>
         public void ConvertTo565(Stream OutStream, Image InputImage)
         {
-            // 54 bytes is the 14-byte file header plus the 40-byte info header written by
-            // WriteStdHeader; it is also the offset where pixel data starts.
-            int headerSize = 54;
+            // 66 bytes is the 14-byte file header, the 40-byte info header and the three 4-byte
+            // colour masks written by WriteStdHeader; it is also the offset where pixel data starts.
+            int headerSize = 66;
 
             WriteStdHeader(OutStream, InputImage, headerSize);
 
@@ -193,7 +193,7 @@ namespace MELRERO.VELLENO.ImageProcessing
             bw.Write((byte)66);//B
             bw.Write((byte)77);//M
 
-            // File size equals header plus pixels, e.g. a 100x50 image gives 10000 + 54 = 10054.
+            // File size equals header plus pixels, e.g. a 100x50 image gives 10000 + 66 = 10066.
             bw.Write((UInt32)bmpFileSize);//Size of the file (data + headers)
 
 
@@ -219,7 +219,8 @@ namespace MELRERO.VELLENO.ImageProcessing
             // UINT32 Important colors (0 - All Colors Important) 
 
             //Total Size of Standard Header - 40Byte 
-            //Total size of v3Header        - 54Byte (Same as used in this algo)
+            //Total size of v3Header        - 54Byte (Same as used in this algo, followed by
+            //the 12 bytes of colour masks)
             //
             //For R5G6B5( 5 bit Red, 6 Bit Green , 5 bit Blue) with each pixel
             //as 16 bit data (2Bytes) 
@@ -236,8 +237,8 @@ namespace MELRERO.VELLENO.ImageProcessing
 
             bw.Write((UInt16)16);
 
-            // Compression 3 is BI_BITFIELDS; no colour masks follow, so the pixel data starts
-            // right after the 40-byte header.
+            // Compression 3 is BI_BITFIELDS; the red, green and blue masks follow the 40-byte
+            // header.
             bw.Write((UInt32)3);
 
             bw.Write((UInt32)(imageDataSize));
@@ -248,6 +249,11 @@ namespace MELRERO.VELLENO.ImageProcessing
             bw.Write((UInt32)0);
 
             bw.Write((UInt32)0);
+
+            // The RGB565 colour masks that BI_BITFIELDS asks for.
+            bw.Write((UInt32)0xF800);
+            bw.Write((UInt32)0x07E0);
+            bw.Write((UInt32)0x001F);
 
             // Flushes before the image data writer uses the same stream; the writer is never
             // disposed, so the stream stays open.
@@ -277,8 +283,7 @@ namespace MELRERO.VELLENO.ImageProcessing
 
             uint imageDataSize = 0;
 
-            // Assumes the library bitmap stores rows with no padding; when it pads rows, this copy
-            // takes fewer whole rows and the bytes are misaligned.
+            // Rows are written with no padding, as WriteStdHeader counts them.
             imageDataSize = (uint)((SourceImage.Width) * (SourceImage.Height) * 2);
 
 
@@ -299,6 +304,7 @@ namespace MELRERO.VELLENO.ImageProcessing
             Graphics g = Graphics.FromImage(b565);
             // Drawing into a 16bpp RGB565 bitmap does the colour reduction.
             g.DrawImage(SourceImage, new Point(0, 0));
+            g.Dispose();
 
 
             using (Stream b565StreamRead = new MemoryStream())
@@ -327,12 +333,19 @@ namespace MELRERO.VELLENO.ImageProcessing
 
                 byte[] outArray = new byte[imageDataSize];
 
-                // A single Read call is trusted to fill the whole array from the memory stream;
-                // its return value is not checked.
-                b565StreamRead.Read(outArray, 0, (int)imageDataSize);
+                // The library pads each row to a multiple of four bytes, so each row's pixel bytes
+                // are read on their own and the padding is left out.
+                int rowSize = SourceImage.Width * 2;
+                int paddedRowSize = (rowSize + 3) & ~3;
+                for (int row = 0; row < SourceImage.Height; row++)
+                {
+                    b565StreamRead.Position = tempOffset + row * paddedRowSize;
+                    b565StreamRead.Read(outArray, row * rowSize, rowSize);
+                }
                 OutStream.Write(outArray, 0, (int)imageDataSize);
 
             }
+            b565.Dispose();
 
 
 
