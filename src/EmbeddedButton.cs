@@ -56,7 +56,7 @@ namespace EmbedUIResEditor
             // Each call to GetNextControlID hands out a new ID, so the declarations must be
             // generated once per build. The handler name must match the one built by the handler
             // methods below. Backslashes and quotes in the text are escaped for the C string.
-            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* {0}" + "= NewButton(" + GetNextControlID().ToString() + ",\"{1}\"," + "{2}_{0}_Click);", Name, Text.Replace("\\", "\\\\").Replace("\"", "\\\""), Parent.Name);
+            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* {0}" + "= NewButton(" + GetNextControlID().ToString() + ",\"{1}\"," + "{2}_{0}_Click);", Name, CStringText(Text), Parent.Name);
             return sb.ToString();
         }
 

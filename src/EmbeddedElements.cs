@@ -141,6 +141,15 @@ namespace EmbedUIResEditor
         }
 
         /// <summary>
+        /// The text as it goes between the quotes of a C string literal: backslashes and double
+        /// quotes are escaped.
+        /// </summary>
+        protected static string CStringText(string text)
+        {
+            return text.Replace("\\", "\\\\").Replace("\"", "\\\"");
+        }
+
+        /// <summary>
         /// Appends a new code line "Line" to the StringBuilder variable "sb"
         /// by adding number of tabs corresponding to indentation value followed
         /// by the new line
@@ -298,7 +307,7 @@ namespace EmbedUIResEditor
             AddCodeLine(sb, 1, "uint16_t DataPointsCount2=24;");
             AddCodeLine(sb, 1, "const uint16_t data_points2[] = {300, 700, 320, 650, 288, 622, 167, 512, 218, 932, 314, 804, 199, 787, 299, 923, 388, 917, 201, 753, 277, 912, 326, 799};");
             // The legends go into C string literals with backslashes and quotes escaped.
-            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* " + Name + "= NewGraphChart(" + GetNextControlID() + ",\"" + LegendX.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",\"" + LegendY.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\",(int16_t *)data_points2, DataPointsCount2, GL_TRUE);");
+            AddCodeLine(sb, 1, "GL_PageControls_TypeDef* " + Name + "= NewGraphChart(" + GetNextControlID() + ",\"" + CStringText(LegendX) + "\",\"" + CStringText(LegendY) + "\",(int16_t *)data_points2, DataPointsCount2, GL_TRUE);");
 
             return sb.ToString();
         }

@@ -83,7 +83,7 @@ namespace EmbedUIResEditor
             // The legend strings go between C double quotes, with backslashes and quotes escaped.
             // The control ID comes from GetNextControlID at generation time.
             AddCodeLine(sb, 1, string.Format(@"GL_PageControls_TypeDef* {0}= NewHistogram({1},""{2}"",""{3}"",(int16_t *)data_points, DataPointsCount);",
-                Name, GetNextControlID(), LegendX.Replace("\\", "\\\\").Replace("\"", "\\\""), LegendY.Replace("\\", "\\\\").Replace("\"", "\\\"")));
+                Name, GetNextControlID(), CStringText(LegendX), CStringText(LegendY)));
 
             return sb.ToString();
         }
