@@ -258,17 +258,13 @@ namespace EmbedUIResEditor.DesignElements
         }
 
         /// <summary>
-        /// A disposed screen leaves ScreenList and the element registry, so it is no longer found
-        /// by name and its name is free again.
+        /// A disposed screen leaves ScreenList; DesignElement.Dispose takes it out of the element
+        /// registry, so it is no longer found by name and its name is free again.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing)
-            {
                 ScreenList.Remove(this);
-                ElementList.Remove(this);
-                NameList.Remove(ElementName);
-            }
             base.Dispose(disposing);
         }
     }
